@@ -1,4 +1,3 @@
-using Volo.Abp.Data;
 
 namespace QuaviNia.XTime.Shop;
 

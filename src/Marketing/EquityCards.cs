@@ -4,12 +4,10 @@ using System.ComponentModel.DataAnnotations.Schema;
 using Volo.Abp;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Entities.Auditing;
-using Volo.Abp.Domain.Entities.Events.Distributed;
 using Volo.Abp.MultiTenancy;
 using QuaviNia.XTime.Common.Enum;
 using QuaviNia.XTime.Enum;
 using QuaviNia.XTime.Shop.Enum;
-using static Volo.Abp.Identity.Settings.IdentitySettingNames;
 using Status = QuaviNia.XTime.Enum.Status;
 
 namespace QuaviNia.XTime.Shop.Marketing;

@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using Volo.Abp;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.MultiTenancy;
-using Volo.Abp.Specifications;
 using QuaviNia.XTime.Shop.Enum;
 
 namespace QuaviNia.XTime.Shop.Marketing

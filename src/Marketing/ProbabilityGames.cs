@@ -5,7 +5,6 @@ using Microsoft.EntityFrameworkCore;
 using Volo.Abp;
 using Volo.Abp.Domain.Entities.Auditing;
 using Volo.Abp.MultiTenancy;
-using Volo.Abp.Specifications;
 using QuaviNia.XTime.Shop.Enum;
 using Status = QuaviNia.XTime.Enum.Status;
 

@@ -1,4 +1,4 @@
-using Microsoft.AspNetCore.Identity;
+using Volo.Abp.Identity;
 using System;
 using System.ComponentModel.DataAnnotations;
 

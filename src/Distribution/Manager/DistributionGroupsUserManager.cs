@@ -7,7 +7,6 @@ using QuaviNia.XTime.Enum;
 using QuaviNia.XTime.Shop.Distribution.Interface;
 using QuaviNia.XTime.Shop.User;
 using QuaviNia.XTime.Site.Site;
-using QuaviNia.XTime.Site.Site.Manager;
 
 
 namespace QuaviNia.XTime.Shop.Distribution.Manager

@@ -5,6 +5,7 @@ using Volo.Abp.Domain.Services;
 using System.Linq;
 using QuaviNia.XTime.Domain.Services;
 using QuaviNia.XTime.Helper;
+using RandomHelper = QuaviNia.XTime.Helper.RandomHelper;
 using QuaviNia.XTime.Shop.Enum;
 using QuaviNia.XTime.Shop.Exceptions;
 

@@ -10,7 +10,6 @@ using QuaviNia.XTime.Helper;
 using QuaviNia.XTime.Shop.Enum;
 using QuaviNia.XTime.Shop.Marketing.Config;
 using QuaviNia.XTime.Shop.Marketing.Interface;
-using QuaviNia.XTime.Shop.UserCenter.distribution;
 using QuaviNia.XTime.Site.Site;
 using static System.Net.Mime.MediaTypeNames;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 
-using Volo.Abp;
 using QuaviNia.XTime.Enum;
 using QuaviNia.XTime.Helper;
 using QuaviNia.XTime.Shop.Marketing.Interface;

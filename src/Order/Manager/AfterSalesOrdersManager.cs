@@ -340,7 +340,7 @@ public class AfterSalesOrdersManager : CustomDomainService
                     else if (afterSaleStatus == AfterSaleStatus.商家快递待寄回)
                     {
                         //查询订单地址信息
-                        var orderAdress = await _orderAddressesRepository.FindAsync(x=>x.OrderId==afterSalesOrders.Id&&x.SaleStatus==1).ConfigureAwait(false);
+                        var orderAdress = await _orderAddressesRepository.FindAsync(x=>x.OrderId==afterSalesOrders.Id&&x.SaleStatus==SaleStatus.AfterSale).ConfigureAwait(false);
                         if(orderAdress!=null)
                         {
                             logisticsCompanyName = orderAdress.UserName;

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using QuaviNia.XTime.Domain.Services;
 using QuaviNia.XTime.Shop.Goods;
 using QuaviNia.XTime.Site.Site;
-using QuaviNia.XTime.Site.User;
+using QuaviNia.XTime.Shop.User;
 using QuaviNia.XTime.Shop.Enum;
 
 namespace QuaviNia.XTime.Shop.Order.Manager
@@ -35,9 +35,8 @@ namespace QuaviNia.XTime.Shop.Order.Manager
             var site = await _sitesRepository.FindAsync(x => x.Code == siteCode).ConfigureAwait(false);
             if (site == null) throw new Exception("Site 不存在!");
 
-            // Matching on CreatorId as well as Id means an address created by someone else is
-            // treated as not found.
-            var userAddresses = await _userAddressesRepository.FindAsync(x => x.Id == userAddressesId && x.CreatorId == userId).ConfigureAwait(false);
+            // Matching on UserId as well as Id means another user's address is treated as not found.
+            var userAddresses = await _userAddressesRepository.FindAsync(x => x.Id == userAddressesId && x.UserId == userId).ConfigureAwait(false);
             if (userAddresses == null) throw new Exception("用户地址不存在");
 
             // The region names are copied as they are now, so later edits to the user's address do
@@ -52,9 +51,9 @@ namespace QuaviNia.XTime.Shop.Order.Manager
                                      userAddresses.CityId,
                                      userAddresses.CountyId,
                                      string.Empty,
-                                     userAddresses.Province,
-                                     userAddresses.City,
-                                     userAddresses.County,
+                                     userAddresses.ProvinceName,
+                                     userAddresses.CityName,
+                                     userAddresses.CountyName,
                                      saleStatus);
         }
 

@@ -6,7 +6,7 @@ using QuaviNia.XTime.Domain.Services;
 using QuaviNia.XTime.Shop.Enum;
 using QuaviNia.XTime.Site.Site;
 using QuaviNia.XTime.Shop.Goods;
-using QuaviNia.XTime.Site.User;
+using QuaviNia.XTime.Shop.User;
 
 namespace QuaviNia.XTime.Shop.Order.Manager
 {

@@ -4,7 +4,6 @@ using QuaviNia.XTime.Shop.User;
 using System.Threading.Tasks;
 using Volo.Abp;
 using Volo.Abp.Identity;
-using QuaviNia.XTime.Domain.Application.Dtos;
 using QuaviNia.XTime.Domain.Services;
 
 namespace QuaviNia.XTime.Shop.Order.Manager

@@ -4,11 +4,8 @@ using QuaviNia.XTime.Shop.Enum;
 using System.Threading.Tasks;
 using Volo.Abp;
 using Volo.Abp.Domain.Repositories;
-using Volo.Abp.EventBus.Distributed;
 using Volo.Abp.Validation;
-using QuaviNia.XTime.Domain.DistributedEvents.Order.Dtos;
 using QuaviNia.XTime.Domain.Services;
-using QuaviNia.XTime.Shop.DistributedEvents.Order.Dtos;
 using QuaviNia.XTime.Site.Site;
 
 namespace QuaviNia.XTime.Shop.Order.Manager

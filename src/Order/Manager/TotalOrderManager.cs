@@ -4,22 +4,12 @@ using QuaviNia.XTime.Site.Site;
 using System.Threading.Tasks;
 using Volo.Abp;
 using Volo.Abp.Domain.Repositories;
-using Volo.Abp.EventBus.Distributed;
 using Volo.Abp.Validation;
-using QuaviNia.XTime.Common.Extension;
 using QuaviNia.XTime.Common.Helper.IdHelp;
-using QuaviNia.XTime.Domain.DistributedEvents.Commodity.Dtos;
-using QuaviNia.XTime.Domain.DistributedEvents.User.Dtos;
 using QuaviNia.XTime.Domain.Services;
-using QuaviNia.XTime.Shop.Application.Dtos;
-using QuaviNia.XTime.Shop.Commodity;
-using QuaviNia.XTime.Shop.DistributedEvents.Account.Dtos;
-using QuaviNia.XTime.Shop.DistributedEvents.Account;
-using QuaviNia.XTime.Shop.DistributedEvents.Order.Dtos;
 using QuaviNia.XTime.Shop.Distribution;
 using QuaviNia.XTime.Shop.Exceptions;
 using QuaviNia.XTime.Shop.User;
-using QuaviNia.XTime.Domain.Application.Dtos;
 
 namespace QuaviNia.XTime.Shop.Order.Manager
 {

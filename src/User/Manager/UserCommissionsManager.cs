@@ -75,9 +75,9 @@ public class UserCommissionsManager : CustomDomainService
     decimal pendingAuditingWithdraw,
     decimal pendingSettlement)
     {
-        // Tenant is Guid.Empty and site fields are overwritten from the site record, so an unknown
-        // site code throws before the setters run.
-        var userCommission = new UserCommissions(GuidGenerator.Create(), Guid.Empty, siteCode, userId, total, withdraw, pendingAuditingWithdraw, pendingSettlement);
+        // The site id starts as Guid.Empty and the site fields are overwritten from the site record,
+        // so an unknown site code throws before the setters run. No update has happened yet.
+        var userCommission = new UserCommissions(GuidGenerator.Create(), Guid.Empty, siteCode, userId, total, withdraw, pendingAuditingWithdraw, pendingSettlement, null);
         await SetSiteInfoAsync(userCommission, siteCode).ConfigureAwait(false);
 
         // Amounts go through the setters after construction so their validation applies to the

@@ -1,0 +1,11 @@
+namespace QuaviNia.XTime.Shop.Enum
+{
+    /// <summary>权益卡背景类型</summary>
+    public enum BackGroundType
+    {
+        /// <summary>背景色</summary>
+        Color = 0,
+        /// <summary>背景图片</summary>
+        Image = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace QuaviNia.XTime.Shop.Enum
+{
+    /// <summary>发货状态</summary>
+    public enum DeliveryStatus
+    {
+        WaitCollect = 0
+    }
+}

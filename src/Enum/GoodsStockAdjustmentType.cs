@@ -1,0 +1,9 @@
+namespace QuaviNia.XTime.Shop.Enum
+{
+    /// <summary>库存调整方式；Decrease 与 DimishAdjustment 都是减少库存。</summary>
+    public enum GoodsStockAdjustmentType
+    {
+        Decrease = 0,
+        DimishAdjustment = Decrease
+    }
+}

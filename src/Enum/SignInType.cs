@@ -1,0 +1,9 @@
+namespace QuaviNia.XTime.Shop.Enum
+{
+    /// <summary>签到类型</summary>
+    public enum SignInType
+    {
+        Daily = 0,
+        Makeup = 1
+    }
+}

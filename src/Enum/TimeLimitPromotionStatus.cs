@@ -1,0 +1,8 @@
+namespace QuaviNia.XTime.Shop.Enum
+{
+    /// <summary>限时促销状态</summary>
+    public enum TimeLimitPromotionStatus
+    {
+        NotStarted = 0
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Goods
+{
+    public interface IGoodsRepository : IRepository<Goods, Guid>
+    {
+    }
+
+    public class GoodsRepository : MemoryRepository<Goods, Guid>, IGoodsRepository
+    {
+    }
+}

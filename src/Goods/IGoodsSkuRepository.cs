@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Goods
+{
+    public interface IGoodsSkuRepository : IRepository<GoodsSKU, Guid>
+    {
+    }
+
+    public class GoodsSkuRepository : MemoryRepository<GoodsSKU, Guid>, IGoodsSkuRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.LinkedMall
+{
+    public interface ILinkedMallSubOrderAfterSaleRepository : IRepository<LinkedMallSubOrderAfterSale, Guid>
+    {
+    }
+
+    public class LinkedMallSubOrderAfterSaleRepository : MemoryRepository<LinkedMallSubOrderAfterSale, Guid>, ILinkedMallSubOrderAfterSaleRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Marketing
+{
+    public interface IActivityPageRepository : IRepository<ActivityPage, Guid>
+    {
+    }
+
+    public class ActivityPageRepository : MemoryRepository<ActivityPage, Guid>, IActivityPageRepository
+    {
+    }
+}

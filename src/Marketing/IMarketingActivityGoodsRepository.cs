@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Marketing
+{
+    public interface IMarketingActivityGoodsRepository : IRepository<MarketingActivityGoods, Guid>
+    {
+    }
+
+    public class MarketingActivityGoodsRepository : MemoryRepository<MarketingActivityGoods, Guid>, IMarketingActivityGoodsRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Marketing
+{
+    public interface IMarketingConfigRepository : IRepository<MarketingConfig, Guid>
+    {
+    }
+
+    public class MarketingConfigRepository : MemoryRepository<MarketingConfig, Guid>, IMarketingConfigRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Marketing
+{
+    public interface IMarketingRepository : IRepository<Marketing, Guid>
+    {
+    }
+
+    public class MarketingRepository : MemoryRepository<Marketing, Guid>, IMarketingRepository
+    {
+    }
+}

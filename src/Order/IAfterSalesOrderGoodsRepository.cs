@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Order
+{
+    public interface IAfterSalesOrderGoodsRepository : IRepository<AfterSalesOrderGoods, Guid>
+    {
+    }
+
+    public class AfterSalesOrderGoodsRepository : MemoryRepository<AfterSalesOrderGoods, Guid>, IAfterSalesOrderGoodsRepository
+    {
+    }
+}

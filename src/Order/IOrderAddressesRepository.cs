@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Order
+{
+    public interface IOrderAddressesRepository : IRepository<OrderAddresses>
+    {
+    }
+
+    public class OrderAddressesRepository : MemoryRepository<OrderAddresses>, IOrderAddressesRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Order
+{
+    public interface IOrderGoodsRepository : IRepository<OrderGoods, Guid>
+    {
+    }
+
+    public class OrderGoodsRepository : MemoryRepository<OrderGoods, Guid>, IOrderGoodsRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Order
+{
+    public interface IOrderPaySplitRefundApplyRepository : IRepository<OrderPaySplitRefundApply, Guid>
+    {
+    }
+
+    public class OrderPaySplitRefundApplyRepository : MemoryRepository<OrderPaySplitRefundApply, Guid>, IOrderPaySplitRefundApplyRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Order
+{
+    public interface IOrderPaymentsRepository : IRepository<OrderPayments, Guid>
+    {
+    }
+
+    public class OrderPaymentsRepository : MemoryRepository<OrderPayments, Guid>, IOrderPaymentsRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Order
+{
+    public interface IOrdersRepository : IRepository<Orders, Guid>
+    {
+    }
+
+    public class OrdersRepository : MemoryRepository<Orders, Guid>, IOrdersRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Site.Application
+{
+    public interface IApplicationsRepository : IRepository<Applications, Guid>
+    {
+    }
+
+    public class ApplicationsRepository : MemoryRepository<Applications, Guid>, IApplicationsRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Site.Common
+{
+    public interface ILogisticsCompaniesRepository : IRepository<LogisticsCompanies, Guid>
+    {
+    }
+
+    public class LogisticsCompaniesRepository : MemoryRepository<LogisticsCompanies, Guid>, ILogisticsCompaniesRepository
+    {
+    }
+}

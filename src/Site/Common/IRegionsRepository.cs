@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Site.Common
+{
+    public interface IRegionsRepository : IRepository<Regions, int>
+    {
+    }
+
+    public class RegionsRepository : MemoryRepository<Regions, int>, IRegionsRepository
+    {
+    }
+}

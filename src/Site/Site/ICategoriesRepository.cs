@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Site.Site
+{
+    public interface ICategoriesRepository : IRepository<Categories, Guid>
+    {
+    }
+
+    public class CategoriesRepository : MemoryRepository<Categories, Guid>, ICategoriesRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Site.Site
+{
+    public interface IChannelsRepository : IRepository<Channels, Guid>
+    {
+    }
+
+    public class ChannelsRepository : MemoryRepository<Channels, Guid>, IChannelsRepository
+    {
+    }
+}

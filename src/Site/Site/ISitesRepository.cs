@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Site.Site
+{
+    public interface ISitesRepository : IRepository<Sites, Guid>
+    {
+    }
+
+    public class SitesRepository : MemoryRepository<Sites, Guid>, ISitesRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.Supplier
+{
+    public interface ISupplierRepository : IRepository<Supplier, Guid>
+    {
+    }
+
+    public class SupplierRepository : MemoryRepository<Supplier, Guid>, ISupplierRepository
+    {
+    }
+}

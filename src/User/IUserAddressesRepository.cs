@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.User
+{
+    public interface IUserAddressesRepository : IRepository<UserAddresses, Guid>
+    {
+    }
+
+    public class UserAddressesRepository : MemoryRepository<UserAddresses, Guid>, IUserAddressesRepository
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.User
+{
+    public interface IUserCommissionsRepository : IRepository<UserCommissions, Guid>
+    {
+    }
+
+    public class UserCommissionsRepository : MemoryRepository<UserCommissions, Guid>, IUserCommissionsRepository
+    {
+    }
+}

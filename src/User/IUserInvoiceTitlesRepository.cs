@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.User
+{
+    public interface IUserInvoiceTitlesRepository : IRepository<UserInvoiceTitles, Guid>
+    {
+    }
+
+    public class UserInvoiceTitlesRepository : MemoryRepository<UserInvoiceTitles, Guid>, IUserInvoiceTitlesRepository
+    {
+    }
+}

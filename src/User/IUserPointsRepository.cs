@@ -1,0 +1,12 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.Shop.User
+{
+    public interface IUserPointsRepository : IRepository<UserPoints, Guid>
+    {
+    }
+
+    public class UserPointsRepository : MemoryRepository<UserPoints, Guid>, IUserPointsRepository
+    {
+    }
+}

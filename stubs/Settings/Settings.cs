@@ -1,0 +1,20 @@
+// Stand-in for Volo.Abp.Settings, which NuGet here does not serve: the base of a module's setting
+// definitions, registered by ABP's conventions.
+using Volo.Abp.DependencyInjection;
+
+namespace Volo.Abp.Settings
+{
+    public interface ISettingDefinitionContext
+    {
+    }
+
+    public interface ISettingDefinitionProvider
+    {
+        void Define(ISettingDefinitionContext context);
+    }
+
+    public abstract class SettingDefinitionProvider : ISettingDefinitionProvider, ITransientDependency
+    {
+        public abstract void Define(ISettingDefinitionContext context);
+    }
+}

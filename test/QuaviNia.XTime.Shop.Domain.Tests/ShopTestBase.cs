@@ -1,0 +1,38 @@
+using Microsoft.Extensions.DependencyInjection;
+using QuaviNia.XTime.Site.Site;
+using Volo.Abp;
+
+namespace QuaviNia.XTime.Shop.Tests;
+
+/// <summary>
+/// Starts the module as its host does, with one stored site and channel; a new application for
+/// each test, so no data is shared between tests.
+/// </summary>
+public abstract class ShopTestBase : IDisposable
+{
+    protected const string SiteCode = "site-1";
+    protected const string ChannelCode = "channel-1";
+
+    private readonly IAbpApplicationWithInternalServiceProvider _application;
+
+    protected ShopTestBase()
+    {
+        Environment.SetEnvironmentVariable("Abp__Telemetry__IsEnabled", "false");
+        _application = AbpApplicationFactory.Create<ShopDomainModule>();
+        _application.Initialize();
+        Site = Get<ISitesRepository>().InsertAsync(new Sites(Guid.NewGuid(), SiteCode)).GetAwaiter().GetResult();
+        Channel = Get<IChannelsRepository>().InsertAsync(new Channels(Guid.NewGuid(), ChannelCode)).GetAwaiter().GetResult();
+    }
+
+    protected Sites Site { get; }
+
+    protected Channels Channel { get; }
+
+    protected T Get<T>() where T : notnull => _application.ServiceProvider.GetRequiredService<T>();
+
+    public void Dispose()
+    {
+        _application.Shutdown();
+        _application.Dispose();
+    }
+}
