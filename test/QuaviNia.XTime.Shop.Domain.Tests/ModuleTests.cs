@@ -1,7 +1,8 @@
+using QuaviNia.XTime.Shop;
 using Volo.Abp.Domain.Services;
 using Xunit;
 
-namespace QuaviNia.XTime.Shop.Tests;
+namespace QuaviNia.Shop.Tests;
 
 public class ModuleTests : ShopTestBase
 {

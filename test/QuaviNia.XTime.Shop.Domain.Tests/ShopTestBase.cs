@@ -1,8 +1,9 @@
 using Microsoft.Extensions.DependencyInjection;
+using QuaviNia.XTime.Shop;
 using QuaviNia.XTime.Site.Site;
 using Volo.Abp;
 
-namespace QuaviNia.XTime.Shop.Tests;
+namespace QuaviNia.Shop.Tests;
 
 /// <summary>
 /// Starts the module as its host does, with one stored site and channel; a new application for
