@@ -32,7 +32,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
                 .ConfigureAwait(false)).Count(x => (int)x.Type == (int)type);
             if (marketingConfigCount > 0)
             {
-                throw new DataNotExistsErrorException("marketingConfigCount");
+                throw new DataAlreadyExistsErrorException("marketingConfigCount");
             }
             // Site and channel are resolved only after the uniqueness check, so a duplicate type
             // is reported even when the codes are also invalid.
@@ -56,7 +56,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
                 .ConfigureAwait(false)).Count(x => (int)x.Type == (int)type);
                 if (marketingConfigCount > 0)
                 {
-                    throw new DataNotExistsErrorException("marketingConfigCount");
+                    throw new DataAlreadyExistsErrorException("marketingConfigCount");
                 }
             }
             // Name is accepted but not assigned here, so this update leaves the stored name as it

@@ -4,7 +4,7 @@ using QuaviNia.XTime.Shop.Enum;
 using Volo.Abp;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.Distribution;
+namespace QuaviNia.Shop.Tests;
 
 public class DistributionCommissionCalcLogsManagerTests : ShopTestBase
 {

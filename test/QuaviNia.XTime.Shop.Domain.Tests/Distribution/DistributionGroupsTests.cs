@@ -6,7 +6,7 @@ using QuaviNia.XTime.Shop.User;
 using QuaviNia.XTime.Site.Site;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.Distribution;
+namespace QuaviNia.Shop.Tests;
 
 public class DistributionGroupsManagerTests : ShopTestBase
 {

@@ -2,7 +2,7 @@ using QuaviNia.XTime.Enum;
 using QuaviNia.XTime.Shop.Distribution.Manager;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.Distribution;
+namespace QuaviNia.Shop.Tests;
 
 public class DistributionLevelsManagerTests : ShopTestBase
 {

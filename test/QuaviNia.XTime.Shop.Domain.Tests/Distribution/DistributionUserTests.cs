@@ -6,7 +6,7 @@ using Volo.Abp;
 using Volo.Abp.Identity;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.Distribution;
+namespace QuaviNia.Shop.Tests;
 
 public class DistributionUserCodesManagerTests : ShopTestBase
 {

@@ -6,7 +6,7 @@ using QuaviNia.XTime.Site.Site;
 using Volo.Abp;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.Goods;
+namespace QuaviNia.Shop.Tests;
 
 public class GoodsManagersTests : ShopTestBase
 {

@@ -10,7 +10,7 @@ using QuaviNia.XTime.Shop.Supplier.Manager;
 using QuaviNia.XTime.Site.Site;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.Merchants;
+namespace QuaviNia.Shop.Tests;
 
 public class MerchantsManagersTests : ShopTestBase
 {

@@ -3,7 +3,7 @@ using QuaviNia.XTime.Shop.Service.Manager;
 using Volo.Abp.Domain.Entities;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.Service;
+namespace QuaviNia.Shop.Tests;
 
 public class BfMerchantRegisterManagerTests : ShopTestBase
 {

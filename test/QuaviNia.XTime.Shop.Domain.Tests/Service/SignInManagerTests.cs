@@ -2,7 +2,7 @@ using QuaviNia.XTime.Shop.Enum;
 using QuaviNia.XTime.Shop.Service.Manager;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.Service;
+namespace QuaviNia.Shop.Tests;
 
 public class SignInManagerTests : ShopTestBase
 {

@@ -4,7 +4,7 @@ using Volo.Abp;
 using Volo.Abp.Domain.Entities;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.User;
+namespace QuaviNia.Shop.Tests;
 
 public class UserCommissionsManagerTests : ShopTestBase
 {

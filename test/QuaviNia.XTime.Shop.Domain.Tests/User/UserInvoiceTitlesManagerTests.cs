@@ -4,7 +4,7 @@ using QuaviNia.XTime.Shop.User;
 using QuaviNia.XTime.Shop.User.Manager;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.User;
+namespace QuaviNia.Shop.Tests;
 
 public class UserInvoiceTitlesManagerTests : ShopTestBase
 {

@@ -5,7 +5,7 @@ using QuaviNia.XTime.Shop.User.Manager;
 using Volo.Abp;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.User;
+namespace QuaviNia.Shop.Tests;
 
 public class UserPointsManagersTests : ShopTestBase
 {

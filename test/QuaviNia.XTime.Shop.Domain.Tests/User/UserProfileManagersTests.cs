@@ -4,7 +4,7 @@ using QuaviNia.XTime.Shop.User.Manager;
 using Volo.Abp;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.User;
+namespace QuaviNia.Shop.Tests;
 
 public class UserProfileManagersTests : ShopTestBase
 {

@@ -7,7 +7,7 @@ using Volo.Abp;
 using Volo.Abp.Domain.Entities;
 using Xunit;
 
-namespace QuaviNia.Shop.Tests.User;
+namespace QuaviNia.Shop.Tests;
 
 public class UserWithdrawalManagerTests : ShopTestBase
 {
