@@ -19,7 +19,8 @@ public abstract class ShopTestBase : IDisposable
     protected ShopTestBase()
     {
         Environment.SetEnvironmentVariable("Abp__Telemetry__IsEnabled", "false");
-        _application = AbpApplicationFactory.Create<ShopDomainModule>();
+        // Many applications start at once: no file watcher each for a configuration file.
+        _application = AbpApplicationFactory.Create<ShopDomainModule>(options => options.Configuration.ReloadOnChange = false);
         _application.Initialize();
         Site = Get<ISitesRepository>().InsertAsync(new Sites(Guid.NewGuid(), SiteCode)).GetAwaiter().GetResult();
         Channel = Get<IChannelsRepository>().InsertAsync(new Channels(Guid.NewGuid(), ChannelCode)).GetAwaiter().GetResult();

@@ -50,7 +50,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
             var exchange = await _equityCardExchangeRepository.FindAsync(x => x.Mobile == mobile).ConfigureAwait(false);
             if (exchange != null)
             {
-                throw new DataNotExistsErrorException(nameof(exchange));
+                throw new DataAlreadyExistsErrorException(nameof(exchange));
             }
             // The site id, card name and inviter name start blank and are filled in by the setters
             // below.
@@ -141,7 +141,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
             var exchangeExit = await _equityCardExchangeRepository.FindAsync(x => x.Mobile == mobile && x.Id != exchange.Id).ConfigureAwait(false);
             if (exchangeExit != null)
             {
-                throw new DataNotExistsErrorException(nameof(exchangeExit));
+                throw new DataAlreadyExistsErrorException(nameof(exchangeExit));
             }
             exchange.Mobile = mobile;
         }
