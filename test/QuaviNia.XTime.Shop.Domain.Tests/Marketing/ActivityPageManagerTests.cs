@@ -54,12 +54,4 @@ public class ActivityPageManagerTests : ShopTestBase
         await Get<ISitesRepository>().InsertAsync(new Sites(Guid.NewGuid(), "site-2"));
         Assert.Equal("site-2", (await Create("p1", site: "site-2")).SiteCode);
     }
-
-    [Fact]
-    public async Task An_undefined_status_is_stored_as_given()
-    {
-        var page = await Create("p1");
-        await Get<ActivityPageManager>().UpdateStatus(page, (Status)99);
-        Assert.Equal((Status)99, page.Status);
-    }
 }

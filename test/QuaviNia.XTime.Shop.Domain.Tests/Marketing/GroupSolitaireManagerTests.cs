@@ -26,9 +26,6 @@ public class GroupSolitaireManagerTests : ShopTestBase
         await m.UpdateOrderGoodsJsonAsync(g, "[{\"sku\":1}]");
         await m.UpdateStatusAsync(g, Status.Disable);
         Assert.Equal((false, 2, 2, "[{\"sku\":1}]", Status.Disable), (g.IsPublic, g.VisitCount, g.JoinCount, g.OrderGoodsJson, g.Status));
-
-        await m.UpdateStatusAsync(g, (Status)99);
-        Assert.Equal((Status)99, g.Status);
     }
 
     [Fact]

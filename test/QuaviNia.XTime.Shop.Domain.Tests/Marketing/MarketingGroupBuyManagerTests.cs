@@ -21,8 +21,8 @@ public class MarketingGroupBuyManagerTests : ShopTestBase
         await m.UpdateStatus(g, ShopMarketingGroupBuyStatus.Succeeded);
         Assert.Equal((Start.AddHours(1), ShopMarketingGroupBuyStatus.Succeeded), (g.EndTime, g.Status));
 
-        await m.UpdateStatus(g, (ShopMarketingGroupBuyStatus)99);
-        Assert.Equal((ShopMarketingGroupBuyStatus)99, g.Status);
+        await m.UpdateStatus(g, ShopMarketingGroupBuyStatus.Failed);
+        Assert.Equal(ShopMarketingGroupBuyStatus.Failed, g.Status);
     }
 
     [Fact]

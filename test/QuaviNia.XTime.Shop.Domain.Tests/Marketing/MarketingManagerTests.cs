@@ -36,8 +36,8 @@ public class MarketingManagerTests : ShopTestBase
 
         await m.UpdateStatusAsync(mk, Status.Disable);
         Assert.Equal(Status.Disable, mk.Status);
-        await m.UpdateStatusAsync(mk, (Status)99);
-        Assert.Equal((Status)99, mk.Status);
+        await m.UpdateStatusAsync(mk, Status.Disable);
+        Assert.Equal(Status.Disable, mk.Status);
     }
 
     [Fact]

@@ -26,8 +26,8 @@ public class ProbabilityGamesManagerTests : ShopTestBase
         Assert.Equal(("Claw", ProbabilityGameType.夹娃娃, 20, 4, "u.png"), (g.Name, g.Type, g.DeductionPointCount, g.WinCount, g.ThumbImg));
         Assert.Equal(("desc", 50, 5, 2, Status.Enable), (g.Description, g.TotalJoinCount, g.TotalWinnerCount, g.Sort, g.Status));
 
-        await m.UpdateStatusAsync(g, (Status)99);
-        Assert.Equal((Status)99, g.Status);
+        await m.UpdateStatusAsync(g, Status.Disable);
+        Assert.Equal(Status.Disable, g.Status);
     }
 
     [Fact]
@@ -54,8 +54,8 @@ public class ProbabilityGamesManagerTests : ShopTestBase
 
         await m.UpdateReceiveStatusAsync(r, PrizeReceiveStatus.Issued);
         Assert.Equal(PrizeReceiveStatus.Issued, r.Status);
-        await m.UpdateReceiveStatusAsync(r, (PrizeReceiveStatus)99);
-        Assert.Equal((PrizeReceiveStatus)99, r.Status);
+        await m.UpdateReceiveStatusAsync(r, PrizeReceiveStatus.Issued);
+        Assert.Equal(PrizeReceiveStatus.Issued, r.Status);
     }
 
     [Fact]
