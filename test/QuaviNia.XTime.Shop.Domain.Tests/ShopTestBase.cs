@@ -1,7 +1,9 @@
 using Microsoft.Extensions.DependencyInjection;
 using QuaviNia.XTime.Shop;
+using QuaviNia.XTime.Shop.Exceptions;
 using QuaviNia.XTime.Site.Site;
 using Volo.Abp;
+using Xunit;
 
 namespace QuaviNia.Shop.Tests;
 
@@ -31,6 +33,10 @@ public abstract class ShopTestBase : IDisposable
     protected Channels Channel { get; }
 
     protected T Get<T>() where T : notnull => _application.ServiceProvider.GetRequiredService<T>();
+
+    /// <summary>The name of the missing thing that the call reports.</summary>
+    protected static async Task<string> Missing(Func<Task> act) =>
+        (await Assert.ThrowsAsync<DataNotExistsErrorException>(act)).Data["name"] as string;
 
     public void Dispose()
     {

@@ -22,9 +22,6 @@ public class MarketingActivityGoodsManagerTests : ShopTestBase
         Get<MarketingActivityGoodsManager>().CreateAsync(Site.Id, SiteCode, Channel.Id, ChannelCode, _marketingId, type, null,
             ShopMarketingGoodType.Goods, ShopMarketingDiscountType.Discount, _goodsId, skuId, discount, 0, 8.5m, stock, "", 0, true, 1);
 
-    private static async Task<string?> Missing(Func<Task> act) =>
-        (await Assert.ThrowsAsync<DataNotExistsErrorException>(act)).Data["name"] as string;
-
     [Fact]
     public async Task Creates_updates_and_adjusts_stock()
     {

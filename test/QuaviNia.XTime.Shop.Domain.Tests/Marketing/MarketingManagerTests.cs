@@ -19,9 +19,6 @@ public class MarketingManagerTests : ShopTestBase
     private Task<MarketingConfig> Config(ShopMarketingType type, string site = SiteCode, string channel = ChannelCode) =>
         Get<MarketingConfigManager>().CreateAsync(site, channel, "Group", "syn", "t.png", "gb", type, "{}");
 
-    private static async Task<string?> Missing(Func<Task> act) =>
-        (await Assert.ThrowsAsync<DataNotExistsErrorException>(act)).Data["name"] as string;
-
     [Fact]
     public async Task Creates_a_campaign_enabled_updates_it_and_sets_status()
     {

@@ -17,9 +17,6 @@ public class TimeLimitPromotionManagerTests : ShopTestBase
     private Task<TimeLimitPromotionGoods> Goods(Guid tlpId, Guid goodsId, Guid skuId, int stock = 10) =>
         Get<TimeLimitPromotionGoodsManager>().CreateAsync(tlpId, null, goodsId, skuId, 8, 0, 9.9m, stock, "h", Channel.Id, ChannelCode, Site.Id, SiteCode, 3, true);
 
-    private static async Task<string?> Missing(Func<Task> act) =>
-        (await Assert.ThrowsAsync<DataNotExistsErrorException>(act)).Data["name"] as string;
-
     [Fact]
     public async Task Creates_a_promotion_updates_it_and_sets_status()
     {
