@@ -150,8 +150,7 @@ namespace Volo.Abp.Domain.Repositories
 
         private static void SetProperty(TEntity entity, string name, object value)
         {
-            var property = entity.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            property!.DeclaringType!.GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(entity, value);
+            entity.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(entity, value);
         }
     }
 
