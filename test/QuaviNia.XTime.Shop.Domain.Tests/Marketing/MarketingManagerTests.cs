@@ -33,8 +33,6 @@ public class MarketingManagerTests : ShopTestBase
 
         await m.UpdateStatusAsync(mk, Status.Disable);
         Assert.Equal(Status.Disable, mk.Status);
-        await m.UpdateStatusAsync(mk, Status.Disable);
-        Assert.Equal(Status.Disable, mk.Status);
     }
 
     [Fact]
