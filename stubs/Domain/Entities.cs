@@ -52,15 +52,9 @@ namespace Volo.Abp.Domain.Entities
     /// <summary>Thrown by a repository's GetAsync when no entity has the given id.</summary>
     public class EntityNotFoundException : AbpException
     {
-        public Type EntityType { get; }
-
-        public object Id { get; }
-
         public EntityNotFoundException(Type entityType, object id)
             : base($"There is no such an entity. Entity type: {entityType.FullName}, id: {id}")
         {
-            EntityType = entityType;
-            Id = id;
         }
     }
 }
@@ -76,8 +70,6 @@ namespace Volo.Abp.Domain.Entities.Auditing
 
         public virtual DateTime? LastModificationTime { get; set; }
 
-        public virtual Guid? LastModifierId { get; set; }
-
         protected AuditedAggregateRoot()
         {
         }
@@ -91,10 +83,6 @@ namespace Volo.Abp.Domain.Entities.Auditing
     public abstract class FullAuditedAggregateRoot<TKey> : AuditedAggregateRoot<TKey>, ISoftDelete
     {
         public virtual bool IsDeleted { get; set; }
-
-        public virtual Guid? DeleterId { get; set; }
-
-        public virtual DateTime? DeletionTime { get; set; }
 
         protected FullAuditedAggregateRoot()
         {

@@ -8,12 +8,7 @@ namespace Volo.Abp.Settings
     {
     }
 
-    public interface ISettingDefinitionProvider
-    {
-        void Define(ISettingDefinitionContext context);
-    }
-
-    public abstract class SettingDefinitionProvider : ISettingDefinitionProvider, ITransientDependency
+    public abstract class SettingDefinitionProvider : ITransientDependency
     {
         public abstract void Define(ISettingDefinitionContext context);
     }

@@ -84,8 +84,8 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
         }
         public async Task SetCode(ActivityPage activityPage, string code,string siteCode)
         {
-            // Compares the trimmed code but stores the untrimmed one, so " abc" is refused against
-            // a stored "abc", and when it is free it is saved with its space.
+            // Compares the trimmed code but stores the untrimmed one, so " abc" passes the check
+            // against "abc" and is saved with its space.
             var shopActivityPageModel = (await _activityPageRepository.GetListAsync(x => x.Code == code.Trim() && x.SiteCode == siteCode).ConfigureAwait(false)).FirstOrDefault();
             if (shopActivityPageModel != null && shopActivityPageModel.Id != activityPage.Id)
             {

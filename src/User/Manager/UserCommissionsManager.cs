@@ -75,8 +75,8 @@ public class UserCommissionsManager : CustomDomainService
     decimal pendingAuditingWithdraw,
     decimal pendingSettlement)
     {
-        // The site id starts as Guid.Empty and the site fields are overwritten from the site record,
-        // so an unknown site code throws before the setters run. No update has happened yet.
+        // Tenant is Guid.Empty and site fields are overwritten from the site record, so an unknown
+        // site code throws before the setters run.
         var userCommission = new UserCommissions(GuidGenerator.Create(), Guid.Empty, siteCode, userId, total, withdraw, pendingAuditingWithdraw, pendingSettlement, null);
         await SetSiteInfoAsync(userCommission, siteCode).ConfigureAwait(false);
 

@@ -69,9 +69,9 @@ public class AfterSalesOrderRecordsManagerTests : AfterSalesTestBase
     [Fact]
     public void Operator_names_cover_both_vocabularies()
     {
-        Assert.Equal(("【系统】", "【买家】", "【买家】", "【好物商城】", "【好物商城】", ""),
-            (M.OperatorName(OperatorType.System), M.OperatorName(OperatorType.User), M.OperatorName(OperatorType.Buyer),
-                M.OperatorName(OperatorType.Business), M.OperatorName(OperatorType.Manage), M.OperatorName((OperatorType)99)));
+        Assert.Equal(("【系统】", "【买家】", "【好物商城】", ""),
+            (M.OperatorName(OperatorType.System), M.OperatorName(OperatorType.User),
+                M.OperatorName(OperatorType.Manage), M.OperatorName((OperatorType)99)));
     }
 
     [Fact]

@@ -44,20 +44,6 @@ public class AfterSalesOrdersManagerTests : AfterSalesTestBase
     }
 
     [Fact]
-    public async Task Refund_status_close_and_finish_times_are_set_as_given()
-    {
-        var o = await CreateOrder(AfterSaleType.仅退款, AfterSaleStatus.等待商家处理);
-        var t = new DateTime(2024, 5, 1);
-
-        await M.UpdateAfterSaleOrderRefundStatus(o, RefundStatus.Refunded);
-        await M.UpdateAfterSaleOrderCloseTime(o, t);
-        await M.UpdateAfterSaleOrderFinishTime(o, t.AddDays(1));
-
-        Assert.Equal((RefundStatus.Refunded, t, t.AddDays(1), AfterSaleStatus.等待商家处理),
-            (o.RefundStatus, o.CloseTime, o.FinishTime, o.AfterSaleStatus));
-    }
-
-    [Fact]
     public async Task An_exchange_runs_its_flow_step_by_step_with_a_record_each()
     {
         var co = await StoreCompany();

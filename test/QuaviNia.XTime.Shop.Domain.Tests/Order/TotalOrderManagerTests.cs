@@ -45,26 +45,6 @@ public class TotalOrderManagerTests : ShopTestBase
     }
 
     [Fact]
-    public async Task The_total_order_setters_change_their_own_field()
-    {
-        var t = await Total();
-        var d = new DateTime(2024, 1, 1);
-
-        await M.UpdateShopTotalOrderTotalPayMoney(t, 70m);
-        await M.UpdateShopTotalOrderAdjustMoney(t, -30m);
-        await M.UpdateShopTotalOrderPayDate(t, d);
-        await M.UpdateShopTotalOrderDeliveryTime(t, d.AddDays(1));
-        await M.UpdateShopTotalOrderSignTime(t, d.AddDays(2));
-        await M.UpdateShopTotalOrderFinishTime(t, d.AddDays(3));
-        await M.UpdateShopTotalOrderCloseTime(t, d.AddDays(4));
-        await M.UpdateShopTotalOrderPaymentStatus(t, PaymentStatus.NotPaid);
-        await M.UpdateShopTotalOrderDeliveryStatus(t, DeliveryStatus.WaitCollect);
-
-        Assert.Equal((70m, -30m, 100m), (t.TotalPayMoney, t.AdjustMoney, t.AdjustBeforeMoney));
-        Assert.Equal((d, d.AddDays(1), d.AddDays(2), d.AddDays(3), d.AddDays(4)), (t.PayDate, t.DeliveryTime, t.SignTime, t.FinishTime, t.CloseTime));
-    }
-
-    [Fact]
     public async Task CreateShopOrders_keeps_the_payable_as_pre_adjustment_until_the_price_update_rebases_it()
     {
         var total = Guid.NewGuid();

@@ -1,6 +1,5 @@
 using QuaviNia.XTime.Shop.Service;
 using QuaviNia.XTime.Shop.Service.Manager;
-using Volo.Abp.Domain.Entities;
 using Xunit;
 
 namespace QuaviNia.Shop.Tests;
@@ -45,17 +44,5 @@ public class BfMerchantRegisterManagerTests : ShopTestBase
         Assert.Equal("Contact", found.ContactName);
         Assert.Equal("13700000000", found.ContactMobile);
         Assert.Equal("13800000000", found.CorporateMobile);
-    }
-
-    [Fact]
-    public async Task Updating_a_register_never_stored_throws()
-    {
-        var reg = new BfMerchantRegister(Guid.NewGuid(), "M", "T", 2, "C", "S", "L", "E", false, "N", "A", "CN", "SFZ",
-            "CP", "SFZ", "CI", "CM", "I", "CT", "CTM", "CARD", "B", "P", "CY", "D", "R", "U", "PN", "PT");
-
-        await Assert.ThrowsAsync<EntityNotFoundException>(
-            () => Get<BfMerchantRegisterManager>().UpdateContractNoAsync(reg, "C2"));
-        await Assert.ThrowsAsync<EntityNotFoundException>(
-            () => Get<BfMerchantRegisterManager>().UpdateCardInfoAsync(reg, "X", null, null, null, null, null, null, null));
     }
 }

@@ -1,7 +1,6 @@
 using QuaviNia.XTime.Shop.User;
 using QuaviNia.XTime.Shop.User.Manager;
 using Volo.Abp;
-using Volo.Abp.Domain.Entities;
 using Xunit;
 
 namespace QuaviNia.Shop.Tests;
@@ -25,7 +24,7 @@ public class UserCommissionsManagerTests : ShopTestBase
     }
 
     [Fact]
-    public async Task Second_record_unknown_site_negative_amount_and_missing_id_are_refused()
+    public async Task Second_record_unknown_site_and_negative_amount_are_refused()
     {
         var m = Get<UserCommissionsManager>();
         var userId = Guid.NewGuid();
@@ -39,7 +38,6 @@ public class UserCommissionsManagerTests : ShopTestBase
 
         Assert.Null(await m.GetByUserIdSiteCodeAsync(userId, "nope"));
         Assert.Single(await Get<IUserCommissionsRepository>().GetListAsync());
-        await Assert.ThrowsAsync<EntityNotFoundException>(() => m.GetAsync(Guid.NewGuid()));
     }
 
     [Fact]

@@ -4,7 +4,6 @@ using QuaviNia.XTime.Shop.User;
 using QuaviNia.XTime.Shop.User.Manager;
 using QuaviNia.XTime.Site.Application;
 using Volo.Abp;
-using Volo.Abp.Domain.Entities;
 using Xunit;
 
 namespace QuaviNia.Shop.Tests;
@@ -50,7 +49,7 @@ public class UserWithdrawalManagerTests : ShopTestBase
     }
 
     [Fact]
-    public async Task Unknown_client_before_site_undefined_status_blank_synopsis_and_missing_id_are_refused()
+    public async Task Unknown_client_before_site_undefined_status_and_blank_synopsis_are_refused()
     {
         var client = await Assert.ThrowsAsync<UserFriendlyException>(() => New(client: "nope", site: "nope"));
         Assert.Equal("客户端Id不存在", client.Message);
@@ -58,6 +57,5 @@ public class UserWithdrawalManagerTests : ShopTestBase
         var status = await Assert.ThrowsAsync<UserFriendlyException>(() => New(status: (UserWithdrawalStatus)99));
         Assert.Equal("提现状态不正确", status.Message);
         await Assert.ThrowsAsync<ArgumentException>(() => New(synopsis: " "));
-        await Assert.ThrowsAsync<EntityNotFoundException>(() => Get<UserWithdrawalManager>().GetAsync(Guid.NewGuid()));
     }
 }

@@ -17,12 +17,8 @@ namespace QuaviNia.XTime.Common.Helper.IdHelp
         private long _lastTimestamp = -1;
         private long _sequence;
 
-        public IdWorkHelper(long workerId)
+        private IdWorkHelper(long workerId)
         {
-            if (workerId < 0 || workerId >= 1L << WorkerIdBits)
-            {
-                throw new ArgumentOutOfRangeException(nameof(workerId));
-            }
             _workerId = workerId;
         }
 
