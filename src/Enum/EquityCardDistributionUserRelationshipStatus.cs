@@ -4,6 +4,7 @@ namespace QuaviNia.XTime.Shop.Enum
     public enum EquityCardDistributionUserRelationshipStatus
     {
         Enable = 0,
-        Normal = Enable
+        Normal = Enable,
+        Disable = 1
     }
 }

@@ -1,8 +1,10 @@
 // Stand-in for the repositories of Volo.Abp.Ddd.Domain, which NuGet here does not serve, with an
 // in-memory implementation: it keeps what is inserted, updates and deletes it (soft delete for
-// ISoftDelete), hides soft-deleted rows and answers queries with LINQ over what it holds.
+// ISoftDelete), hides soft-deleted rows and answers queries with LINQ over what it holds. An insert
+// stamps the creation time and the signed-in user as creator.
 using System.Linq.Expressions;
 using System.Reflection;
+using System.Security.Claims;
 using Volo.Abp.DependencyInjection;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Entities.Auditing;
@@ -87,6 +89,12 @@ namespace Volo.Abp.Domain.Repositories
             if (entity is AuditedAggregateRoot<Guid> audited && audited.CreationTime == default)
             {
                 audited.CreationTime = DateTime.Now;
+            }
+            // The creator is the signed-in user: the user id claim of the current principal.
+            if (entity is AuditedAggregateRoot<Guid> { CreatorId: null } created
+                && Guid.TryParse((Thread.CurrentPrincipal as ClaimsPrincipal)?.FindFirst(ClaimTypes.NameIdentifier)?.Value, out var userId))
+            {
+                created.CreatorId = userId;
             }
             lock (_lock)
             {

@@ -59,6 +59,20 @@ public class EquityCardDistributionUserRelationshipManagerTests : ShopTestBase
     }
 
     [Fact]
+    public async Task A_disabled_relation_is_stored_and_no_second_tier_is_bound_through_it()
+    {
+        var (g, a, u) = (await User("G"), await User("A"), await User("U"));
+        var r = Assert.Single(await Bind(a.Id, g.Code));
+
+        await Get<EquityCardDistributionUserRelationshipManager>().SetStatus(r, EquityCardDistributionUserRelationshipStatus.Disable);
+        await Get<IEquityCardDistributionUserRelationshipRepository>().UpdateAsync(r);
+
+        Assert.Equal(EquityCardDistributionUserRelationshipStatus.Disable,
+            (await Get<IEquityCardDistributionUserRelationshipRepository>().GetAsync(r.Id)).Status);
+        Assert.Equal(new[] { (a.Id, 1) }, (await Bind(u.Id, a.Code)).Select(x => (x.InviterId, x.Layer)));
+    }
+
+    [Fact]
     public async Task Refuses_unknown_site_user_and_code_and_an_undefined_status()
     {
         var (g, a) = (await User("G"), await User("A"));

@@ -35,8 +35,8 @@ public class MarketingGroupBuyManagerTests : ShopTestBase
 
         var other = Guid.NewGuid();
         await m.UpdateGroupBuyId(o, other);
-        await m.UpdatePaymentStatus(o, (PaymentStatus)99);
-        Assert.Equal((other, (PaymentStatus)99), (o.GroupBuyId, o.PaymentStatus));
+        await m.UpdatePaymentStatus(o, PaymentStatus.Paid);
+        Assert.Equal((other, PaymentStatus.Paid), (o.GroupBuyId, o.PaymentStatus));
     }
 
     [Fact]

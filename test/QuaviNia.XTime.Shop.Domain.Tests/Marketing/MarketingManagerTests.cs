@@ -88,7 +88,7 @@ public class MarketingManagerTests : ShopTestBase
         Assert.Equal((tid, 2, 19.9m, OrderStatus.Created), (o.TotalOrderId, o.GoodSkuCount, o.TotalPayMoney, o.OrderStatus));
 
         await m.UpdateTotalOrderStatus(o, OrderStatus.Completed);
-        await m.UpdateTotalOrderPaymentStatus(o, (PaymentStatus)99);
-        Assert.Equal((OrderStatus.Completed, (PaymentStatus)99), (o.OrderStatus, o.PaymentStatus));
+        await m.UpdateTotalOrderPaymentStatus(o, PaymentStatus.Paid);
+        Assert.Equal((OrderStatus.Completed, PaymentStatus.Paid), (o.OrderStatus, o.PaymentStatus));
     }
 }

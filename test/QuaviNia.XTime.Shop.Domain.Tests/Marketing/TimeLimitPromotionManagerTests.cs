@@ -29,8 +29,9 @@ public class TimeLimitPromotionManagerTests : ShopTestBase
         Assert.Same(p, u);
         Assert.Equal(("Night", 5, TimeLimitType.Random, TimeLimitExceedBuyType.OriginalPrice, (TimeLimitPromotionStatus)99), (p.Title, p.GoodsCount, p.Type, p.ExceedBuyType, p.Status));
 
-        await m.UpdateStatusAsync(p, TimeLimitPromotionStatus.NotStarted);
-        Assert.Equal(TimeLimitPromotionStatus.NotStarted, p.Status);
+        await m.UpdateStatusAsync(p, TimeLimitPromotionStatus.Started);
+        await m.UpdateStatusAsync(p, TimeLimitPromotionStatus.Ended);
+        Assert.Equal(TimeLimitPromotionStatus.Ended, (await Get<ITimeLimitPromotionRepository>().GetAsync(p.Id)).Status);
     }
 
     [Fact]

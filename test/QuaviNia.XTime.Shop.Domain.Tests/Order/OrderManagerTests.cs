@@ -1,6 +1,7 @@
 using QuaviNia.XTime.Shop.Enum;
 using QuaviNia.XTime.Shop.Order;
 using QuaviNia.XTime.Shop.Order.Manager;
+using System.Security.Claims;
 using Volo.Abp;
 using Xunit;
 
@@ -11,10 +12,13 @@ public class OrderManagerTests : ShopTestBase
     private Task<Orders> Create(Guid? user, bool isShop = true, bool checkStatus = true, string site = SiteCode, string channel = ChannelCode) =>
         Get<OrderManager>().CreateAsync(user, channel, site, OrderType.Normal, OrderCategory.Goods, DeliveryType.Express, "hi", Guid.NewGuid(), 2, 100m, 90m, 0, checkStatus, isShop);
 
-    private async Task<Orders> Store(Guid? creator)
+    private async Task<Orders> Store(Guid? user)
     {
-        var o = await Create(creator, isShop: false);
-        o.CreatorId = creator;
+        var o = await Create(user, isShop: false);
+        if (user != null)
+        {
+            Thread.CurrentPrincipal = new ClaimsPrincipal(new ClaimsIdentity([new Claim(ClaimTypes.NameIdentifier, user.ToString())]));
+        }
         return await Get<IOrdersRepository>().InsertAsync(o);
     }
 
@@ -46,6 +50,7 @@ public class OrderManagerTests : ShopTestBase
     {
         var user = Guid.NewGuid();
         var o = await Store(user);
+        Assert.Equal(user, o.CreatorId);
 
         var ex = await Assert.ThrowsAsync<BusinessException>(() => Create(user));
         Assert.Equal("存在未付款订单,不能再次下单", ex.Code);

@@ -99,7 +99,8 @@ public class OrderRecordManagersTests : ShopTestBase
         await Assert.ThrowsAsync<BusinessException>(() => m.CreateAsync(Guid.NewGuid(), "B1", "OT1", PaymentStatus.NotPaid));
         await Assert.ThrowsAsync<ArgumentException>(() => m.CreateAsync(user.Id, "B1", "OT1", (PaymentStatus)99));
         await Assert.ThrowsAsync<ArgumentException>(() => m.SetStatus(r, (PaymentStatus)99));
-        Assert.Equal(PaymentStatus.NotPaid, r.Status);
+        await m.SetStatus(r, PaymentStatus.Paid);
+        Assert.Equal(PaymentStatus.Paid, r.Status);
     }
 
     [Fact]

@@ -63,6 +63,23 @@ public class TotalOrderManagerTests : ShopTestBase
     }
 
     [Fact]
+    public async Task Payment_and_delivery_statuses_move_to_paid_and_shipped()
+    {
+        var t = await Total();
+        var o = await Get<IOrdersRepository>().InsertAsync(await Order(t.Id));
+
+        await M.UpdateShopTotalOrderPaymentStatus(t, PaymentStatus.Paid);
+        await M.UpdateShopTotalOrderDeliveryStatus(t, DeliveryStatus.Shipped);
+        await M.UpdateShopOrderPaymentStatus(o, PaymentStatus.Paid);
+        await M.UpdateShopOrderDeliveryStatus(o, DeliveryStatus.Shipped);
+        await Get<IOrdersRepository>().UpdateAsync(o);
+
+        var stored = await Get<IOrdersRepository>().GetAsync(o.Id);
+        Assert.Equal((PaymentStatus.Paid, DeliveryStatus.Shipped), (t.PaymentStatus, t.DeliveryStatus));
+        Assert.Equal((PaymentStatus.Paid, DeliveryStatus.Shipped), (stored.PaymentStatus, stored.DeliveryStatus));
+    }
+
+    [Fact]
     public async Task CreateShopOrderGoods_starts_each_amount_equal_to_its_pre_adjustment_copy()
     {
         var g = await Line();
