@@ -86,15 +86,18 @@ namespace Volo.Abp.Domain.Repositories
             {
                 SetProperty(entity, nameof(IEntity<Guid>.Id), Guid.NewGuid());
             }
-            if (entity is AuditedAggregateRoot<Guid> audited && audited.CreationTime == default)
+            if (entity is AuditedAggregateRoot<Guid> audited)
             {
-                audited.CreationTime = DateTime.Now;
-            }
-            // The creator is the signed-in user: the user id claim of the current principal.
-            if (entity is AuditedAggregateRoot<Guid> { CreatorId: null } created
-                && Guid.TryParse((Thread.CurrentPrincipal as ClaimsPrincipal)?.FindFirst(ClaimTypes.NameIdentifier)?.Value, out var userId))
-            {
-                created.CreatorId = userId;
+                if (audited.CreationTime == default)
+                {
+                    audited.CreationTime = DateTime.Now;
+                }
+                // The creator is the signed-in user: the user id claim of the current principal.
+                if (audited.CreatorId == null
+                    && Guid.TryParse((Thread.CurrentPrincipal as ClaimsPrincipal)?.FindFirst(ClaimTypes.NameIdentifier)?.Value, out var userId))
+                {
+                    audited.CreatorId = userId;
+                }
             }
             lock (_lock)
             {
