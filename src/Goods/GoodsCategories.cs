@@ -11,7 +11,7 @@ namespace QuaviNia.XTime.Shop.Goods;
 /// Link table between goods and categories with a composite key. Adding the same goods and category
 /// pair twice collides on the key.
 /// </summary>
-public class GoodsCategories : Entity, IMultiTenant
+public class GoodsCategories : Entity, IMultiTenant, ISoftDelete
 {
     public Guid? TenantId { get; set; }
     public Guid SiteId { get; internal set; }

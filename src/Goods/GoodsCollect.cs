@@ -50,7 +50,7 @@ public class GoodsCollect : Entity<Guid>, IMultiTenant, ISoftDelete
     public string SkuThumb { get; internal set; }
     [MaxLength(200)]
     public string Title { get; internal set; }
-    [MaxLength(50)]
+    [MaxLength(200)]
     public string Specifications { get; internal set; }
     public DateTime CreateTime { get; internal set; }
 

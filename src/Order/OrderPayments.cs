@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Domain.Entities;
 using QuaviNia.XTime.Shop.Enum;
@@ -25,7 +26,8 @@ namespace QuaviNia.XTime.Shop.Order
         /// <summary>
         /// 支付金额
         /// </summary>
-        public float Amount { get; internal set; }
+        [Column(TypeName = "decimal(18,2)")]
+        public decimal Amount { get; internal set; }
         /// <summary>
         /// 支付状态
         /// </summary>
@@ -45,14 +47,12 @@ namespace QuaviNia.XTime.Shop.Order
             Guid id,
             Guid orderId,
             string tradeNo,
-            float amount,
+            decimal amount,
             PaymentStatus status,
             DateTime createDate) : base(id)
         {
             OrderId = orderId;
             TradeNo = tradeNo;
-            // Amount is float, unlike the decimal(18,2) money columns on Orders, so exact cents
-            // are not guaranteed.
             Amount = amount;
             Status = status;
             CreateDate = createDate;

@@ -92,15 +92,14 @@ namespace QuaviNia.XTime.Shop.Consultant.Manager
         }
         private async Task SetConsultantMobile(Consultant consultant, string siteCode, string consultantMobile)
         {
-            // The lookup trims the mobile but the stored value below is untrimmed, so padded input
-            // is checked as "123" yet saved as " 123". Excluding the consultant's own id lets an
-            // existing record keep its number. A null mobile throws here.
+            // The mobile is trimmed for the lookup and for the stored value. Excluding the
+            // consultant's own id lets an existing record keep its number. A null mobile throws here.
             var consultantModel = await _consultantRepository.FindAsync(x => x.ConsultantMobile == consultantMobile.Trim() && x.SiteCode == siteCode && x.Id != consultant.Id);
             if (consultantModel != null)
             {
                 throw new Exception($"{nameof(consultantMobile)}已经存在。");
             }
-            consultant.ConsultantMobile = consultantMobile;
+            consultant.ConsultantMobile = consultantMobile.Trim();
         }
     }
 }

@@ -107,8 +107,7 @@ namespace QuaviNia.XTime.Shop.Distribution.Manager
             [Required(ErrorMessage = "{0}不能为空。"),
             MaxLength(50, ErrorMessage = "{0}长度不能超过{1}。"), MinLength(3, ErrorMessage = "{0}长度不能小于{1}。")] string siteCode)
         {
-            // The name is trimmed for the lookup but stored untrimmed, so "A " passes as "A" yet
-            // is saved with its trailing space.
+            // The name is trimmed for the lookup and stored trimmed.
             var groupModel = await _groupsRepository.FindAsync(x => x.Name == name.Trim() && x.SiteCode == siteCode).ConfigureAwait(false);
             // Matching the group's own Id is allowed so that renaming a group to its current name
             // does not fail.
@@ -116,7 +115,7 @@ namespace QuaviNia.XTime.Shop.Distribution.Manager
             {
                 throw new Exception($"{nameof(name)}已经存在。");
             }
-            group.Name = name;
+            group.Name = name.Trim();
         }
 
 
@@ -133,13 +132,13 @@ namespace QuaviNia.XTime.Shop.Distribution.Manager
         {
 
             // Code uniqueness is per site; the same code can exist on another site. As with the
-            // name, the lookup trims but the stored value does not.
+            // name, the code is trimmed for the lookup and stored trimmed.
             var groupModel = await _groupsRepository.FindAsync(x => x.Code == code.Trim() && x.SiteCode == siteCode).ConfigureAwait(false);
             if (groupModel != null && groupModel.Id != group.Id)
             {
                 throw new Exception($"{nameof(code)}已经存在。");
             }
-            group.Code = code;
+            group.Code = code.Trim();
         }
 
         /// <summary>

@@ -109,7 +109,7 @@ namespace QuaviNia.XTime.Shop.Distribution.Manager
                     {
                         _logger.LogInformation($"关系绑定upOneLayerRelation:{upOneLayerRelation == null}");
                         //// 查询当前用户是否已被其他用户邀请
-                        var invitedCount = relationQueryable.Count(x => x.InviterId == userId && x.Status == EquityCardDistributionUserRelationshipStatus.Enable);
+                        var invitedCount = relationQueryable.Count(x => x.UserId == userId && x.Status == EquityCardDistributionUserRelationshipStatus.Enable);
                         if (0 == invitedCount)
                         {
                             _logger.LogInformation($"关系绑定InvitedCount:{invitedCount}");

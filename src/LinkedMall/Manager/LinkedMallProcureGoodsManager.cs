@@ -81,14 +81,14 @@ namespace QuaviNia.XTime.Shop.LinkedMall.Manager
         /// </summary>
         public async Task UpdateDistributionTradeStatus(LinkedMallProcureGoods linkedMallProcureGoods, string status)
         {
-            linkedMallProcureGoods.DistributionTradeStatus = TradeStatus(status);
+            linkedMallProcureGoods.DistributionTradeStatus = TradeStatus(status) ?? linkedMallProcureGoods.DistributionTradeStatus;
         }
 
         /// <summary>
-        /// Any code not listed, including null or an empty string, becomes TradeFinished. An
-        /// unknown status therefore reads as a completed trade.
+        /// Any code not listed, including null or an empty string, gives null, so the update keeps
+        /// the trade's current status.
         /// </summary>
-        private DistributionTradeStatus TradeStatus(string status)
+        private DistributionTradeStatus? TradeStatus(string status)
         {
             switch (status)
             {
@@ -115,7 +115,7 @@ namespace QuaviNia.XTime.Shop.LinkedMall.Manager
                 case "99":
                     return DistributionTradeStatus.UserDeleted;
                 default:
-                    return DistributionTradeStatus.TradeFinished;
+                    return null;
             }
         }
     }

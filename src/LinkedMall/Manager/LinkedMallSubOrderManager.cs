@@ -54,8 +54,7 @@ namespace QuaviNia.XTime.Shop.LinkedMall.Manager
         }
 
         /// <summary>
-        /// Code "7" has no case of its own. It, like null or any unknown code, falls through to
-        /// LogisticsCancel.
+        /// Code "7" has no case of its own. It, like null or any unknown code, gives None.
         /// </summary>
         public LogisticsStatus LogisticStatus(string status)
         {
@@ -76,13 +75,13 @@ namespace QuaviNia.XTime.Shop.LinkedMall.Manager
                 case "8":
                     return LogisticsStatus.LogisticsCancel;
                 default:
-                    return LogisticsStatus.LogisticsCancel;
+                    return LogisticsStatus.None;
             }
         }
 
         /// <summary>
         /// Codes are the partner's even-numbered steps, and "3", "5" and "7" are unmapped. Anything
-        /// unlisted is treated as TradeClosed.
+        /// unlisted gives None.
         /// </summary>
         public LinkedMallOrderStatus LMOrderStatus(string status)
         {
@@ -99,7 +98,7 @@ namespace QuaviNia.XTime.Shop.LinkedMall.Manager
                 case "8":
                     return LinkedMallOrderStatus.TradeClosed;
                 default:
-                    return LinkedMallOrderStatus.TradeClosed;
+                    return LinkedMallOrderStatus.None;
             }
         }
 
@@ -135,15 +134,22 @@ namespace QuaviNia.XTime.Shop.LinkedMall.Manager
         //订单状态
         public async Task UpdateOrderStatus(LinkedMallSubOrder linkedMallSubOrder,string orderStatus)
         {
-            // An unrecognised code overwrites the current status with TradeClosed instead of
-            // leaving it unchanged.
-            linkedMallSubOrder.OrderStatus = LMOrderStatus(orderStatus);
+            // An unrecognised code leaves the current status unchanged.
+            var status = LMOrderStatus(orderStatus);
+            if (status != LinkedMallOrderStatus.None)
+            {
+                linkedMallSubOrder.OrderStatus = status;
+            }
         }
 
         public async Task UpdateOrderLogisticsStatus(LinkedMallSubOrder linkedMallSubOrder, string logisticsStatus)
         {
-            // An unrecognised code sets LogisticsCancel, replacing whatever status was stored.
-            linkedMallSubOrder.LogisticsStatus = LogisticStatus(logisticsStatus);
+            // An unrecognised code leaves the stored status unchanged.
+            var status = LogisticStatus(logisticsStatus);
+            if (status != LogisticsStatus.None)
+            {
+                linkedMallSubOrder.LogisticsStatus = status;
+            }
         }
        
     }

@@ -84,27 +84,25 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
         }
         public async Task SetCode(ActivityPage activityPage, string code,string siteCode)
         {
-            // Compares the trimmed code but stores the untrimmed one, so " abc" passes the check
-            // against "abc" and is saved with its space.
+            // Compares and stores the trimmed code, so " abc" is checked and saved as "abc".
             var shopActivityPageModel = (await _activityPageRepository.GetListAsync(x => x.Code == code.Trim() && x.SiteCode == siteCode).ConfigureAwait(false)).FirstOrDefault();
             if (shopActivityPageModel != null && shopActivityPageModel.Id != activityPage.Id)
             {
                 throw new Exception($"{nameof(code)}已经存在。");
             }
-            activityPage.Code = code;
+            activityPage.Code = code.Trim();
 
         }
         /// <summary>
-        /// Suffixes avoid the name and code clash: at 14:05:09 name gets "_20240101140509"-style
-        /// full timestamp, code gets only "_140509", so two copies in the same second fail the code
-        /// check.
+        /// Suffixes avoid the name and code clash: name and code both get a "_20240101140509"-style
+        /// full timestamp, so two copies in the same second fail the code check.
         /// </summary>
         public async Task<ActivityPage> CopyAsync(ActivityPage activityPage) 
         {
             var newShopActivityPage = await CreateAsync(activityPage.SiteCode, activityPage.ChannelCode,
                 activityPage.Name + "_" + DateTime.Now.ToString("yyyyMMddHHmmss"),
                 activityPage.Thumb, activityPage.Synopsis,
-                activityPage.Code + "_" + DateTime.Now.ToString("HHmmss"),
+                activityPage.Code + "_" + DateTime.Now.ToString("yyyyMMddHHmmss"),
                 activityPage.Config, activityPage.Status, activityPage.Type, activityPage.Sort).ConfigureAwait(false);
             return newShopActivityPage;
         }

@@ -95,14 +95,14 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
         {
 
             // Name must be unique within the site; the group itself is excluded so re-saving the
-            // same name passes. The trimmed name is compared but the raw name is stored.
+            // same name passes. The trimmed name is compared and stored.
             var groupModel = await _groupsRepository.FindAsync(x => x.Name == name.Trim() && x.SiteCode == siteCode).ConfigureAwait(false);
             if (groupModel != null && groupModel.Id != group.Id)
             {
                 throw new Exception($"{nameof(name)}已经存在。");
             }
 
-            group.Name = name;
+            group.Name = name.Trim();
         }
 
 
@@ -118,13 +118,13 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
         string siteCode)
         {
 
-            // Same rule as the name: unique per site, own Id excluded, trimmed for the check only.
+            // Same rule as the name: unique per site, own Id excluded, trimmed.
             var groupModel = await _groupsRepository.FindAsync(x => x.Code == code.Trim() && x.SiteCode == siteCode).ConfigureAwait(false);
             if (groupModel != null && groupModel.Id != group.Id)
             {
                 throw new Exception($"{nameof(code)}已经存在。");
             }
-            group.Code = code;
+            group.Code = code.Trim();
         }
 
         public async Task SetSynopsis([Required(ErrorMessage = "{0}不能为空。")]
@@ -173,7 +173,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
                 throw new Exception($"{nameof(name)}已经存在。");
             }
 
-            group.Name = name;
+            group.Name = name.Trim();
             return group;
 
         }

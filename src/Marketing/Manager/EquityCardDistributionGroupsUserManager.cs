@@ -60,9 +60,8 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
             Guid newGroupId
             )
         {
-            // Matches the membership record's own Id against groupId together with the user, so
-            // the first argument must be the membership Id for a match.
-            var userGroups = await _userGroupsRepository.FindAsync(x => x.Id ==  groupId && x.UserId == userId
+            // Finds the user's membership in the current group.
+            var userGroups = await _userGroupsRepository.FindAsync(x => x.GroupId ==  groupId && x.UserId == userId
            ).ConfigureAwait(false);
             if(userGroups == null)
             {

@@ -103,7 +103,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
                 throw new Exception($"{nameof(name)}已经存在。");
             }
 
-            levels.Name = name;
+            levels.Name = name.Trim();
         }
        
 

@@ -97,9 +97,9 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
                     {
                         _logger.LogInformation($"关系绑定upOneLayerRelation:{upOneLayerRelation == null}");
 
-                        // The user is bound only while nobody is bound under them. Anyone who has
-                        // already invited others is left unbound, and the list comes back empty.
-                        int invitedCount = relationQueryable.Where(x => x.InviterId == userId && x.Status == EquityCardDistributionUserRelationshipStatus.Normal).Count();
+                        // The user is bound only while not yet bound under anyone. A user who
+                        // already has an upline is left as is, and the list comes back empty.
+                        int invitedCount = relationQueryable.Where(x => x.UserId == userId && x.Status == EquityCardDistributionUserRelationshipStatus.Normal).Count();
                         if (invitedCount == 0)
                         {
                             _logger.LogInformation($"关系绑定InvitedCount:{invitedCount}");

@@ -98,9 +98,8 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
         /// </summary>
         public async Task SetCode([Required] EquityCards equityCards, [Required(ErrorMessage = "{0}不能为空。"), MaxLength(50, ErrorMessage = "{0}长度不能超过{1}。"), MinLength(3, ErrorMessage = "{0}长度不能小于{1}。")] string code)
         {
-            // The card's own Id is not excluded, so setting a card to the code it already has
-            // counts as a duplicate and throws.
-            var checkResult = (await _equityCardsRepository.GetQueryableAsync()).Where(x => x.Code == code && x.SiteCode == equityCards.SiteCode).FirstOrDefault();
+            // The card's own Id is excluded, so setting a card to the code it already has passes.
+            var checkResult = (await _equityCardsRepository.GetQueryableAsync()).Where(x => x.Code == code && x.SiteCode == equityCards.SiteCode && x.Id != equityCards.Id).FirstOrDefault();
             if (checkResult != null)
             {
                 throw new BusinessException("code已经存在");

@@ -59,8 +59,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
                     throw new DataAlreadyExistsErrorException("marketingConfigCount");
                 }
             }
-            // Name is accepted but not assigned here, so this update leaves the stored name as it
-            // was.
+            marketingConfig.Name = name;
             marketingConfig.Synopsis = synopsis;
             marketingConfig.ThumbImg = thumbImg;
             marketingConfig.Code = code;

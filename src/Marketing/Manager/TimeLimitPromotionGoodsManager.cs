@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using QuaviNia.XTime.Domain.Services;
 using QuaviNia.XTime.Shop.Enum;
+using QuaviNia.XTime.Shop.Exceptions;
 using QuaviNia.XTime.Shop.Goods;
 
 namespace QuaviNia.XTime.Shop.Marketing.Manager
@@ -51,6 +52,10 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
         {
             var promotionGoods = await _promotionGoodsRepository.FindAsync(x => x.TLPId != tLPId && x.GoodsId == goodsId && x.SkuId == skuId)
                 .ConfigureAwait(false);
+            if (promotionGoods != null)
+            {
+                throw new DataAlreadyExistsErrorException(nameof(promotionGoods));
+            }
             //增加促销商品
             var promotionGood = new TimeLimitPromotionGoods(Guid.NewGuid(), tLPId, tLPSessionId, goodsId, skuId, discount, reduceMoney,
                 presentPrice, stock, htmlUrl, sort, channelId, channelCode, siteId, siteCode, isDefault);
@@ -67,6 +72,10 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
             // Both id and tLPId must match, so a goods row that belongs to another promotion is
             // not found here. Channel and site fields are never changed by this update.
             var promotionGoods = await _promotionGoodsRepository.FindAsync(x => x.Id == id && x.TLPId == tLPId).ConfigureAwait(false);
+            if (promotionGoods == null)
+            {
+                throw new DataNotExistsErrorException(nameof(promotionGoods));
+            }
 
             //修改促销商品
             promotionGoods.TLPId = tLPId;

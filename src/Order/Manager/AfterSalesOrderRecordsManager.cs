@@ -207,10 +207,8 @@ namespace QuaviNia.XTime.Shop.Order.Manager
                     break;
                 //我方换货发货
                 case AfterSaleStatus.Exchange:
-                    // This lookup passes the after-sales order id to ShopOrderAddress, which
-                    // matches addresses by OrderId, so a miss yields "/".
                     if (afterSalesOrders.AfterSaleType == AfterSaleType.OnlyExchanged)
-                        negotiationHistory = $"{OperatorName(operatorType)}已发出换货商品。<br/>【内容】物流公司：{HtmlText(afterSalesOrderRecords.LogisticsName)}，发货单号：{HtmlText(afterSalesOrderRecords.LogisticsNo)}，收货地址：{HtmlText(await ShopOrderAddress(afterSalesOrders.Id).ConfigureAwait(false))}。";
+                        negotiationHistory = $"{OperatorName(operatorType)}已发出换货商品。<br/>【内容】物流公司：{HtmlText(afterSalesOrderRecords.LogisticsName)}，发货单号：{HtmlText(afterSalesOrderRecords.LogisticsNo)}，收货地址：{HtmlText(await ShopOrderAddress(afterSalesOrders.OrderId).ConfigureAwait(false))}。";
                     break;
 
                 //买家确认收货

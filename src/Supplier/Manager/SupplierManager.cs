@@ -105,14 +105,13 @@ public class SupplierManager : CustomDomainService
     /// <exception cref="Exception"></exception>
     public async Task SetCode(Supplier supplier, string code, string siteCode)
     {
-        // The lookup trims the code, but the untrimmed value is what gets stored, so " A1" passes
-        // a check against "A1" and is saved with its space.
+        // The code is trimmed for the lookup and stored trimmed, so " A1" is saved as "A1".
         var model = (await _supplierRepository.GetQueryableAsync().ConfigureAwait(false)).FirstOrDefault(x => x.Code == code.Trim() && x.SiteCode == siteCode);
         // A match on the same supplier is allowed, so saving an unchanged code does not fail.
         if (model != null && model.Id != supplier.Id)
         {
             throw new Exception(string.Format("{0}已经存在。", nameof(code)));
         }
-        supplier.Code = code;
+        supplier.Code = code.Trim();
     }
 }

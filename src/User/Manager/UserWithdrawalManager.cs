@@ -115,8 +115,7 @@ namespace QuaviNia.XTime.Shop.User.Manager
             var site = await _sitesRepository.FindAsync(x => x.Code == siteCode, true).ConfigureAwait(false);
             if (site == null)
             {
-                // The message template takes the parameter name as its argument.
-                throw new BusinessException($"{{0}}不存在。", nameof(siteCode));
+                throw new BusinessException(message: $"{nameof(siteCode)}不存在。");
             }
 
             userWithdrawal.SiteId = site.Id;

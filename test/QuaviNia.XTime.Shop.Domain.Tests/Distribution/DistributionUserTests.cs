@@ -69,12 +69,15 @@ public class DistributionUserRelationshipManagerTests : ShopTestBase
     }
 
     [Fact]
-    public async Task Inviting_oneself_or_ones_own_inviter_binds_nothing()
+    public async Task Inviting_oneself_ones_own_inviter_or_a_user_already_bound_binds_nothing_but_one_who_invited_binds()
     {
-        var (a, b) = (await User("a"), await User("b"));
+        var (a, b, c, d) = (await User("a"), await User("b"), await User("c"), await User("d"));
         await Bind(b.Id, "code-a");
+        await Bind(d.Id, "code-c");
 
         Assert.Empty(await Bind(a.Id, "code-a"));
         Assert.Empty(await Bind(a.Id, "code-b"));
+        Assert.Empty(await Bind(b.Id, "code-d"));
+        Assert.Equal(new[] { b.Id, a.Id }, (await Bind(c.Id, "code-b")).Select(r => r.InviterId));
     }
 }

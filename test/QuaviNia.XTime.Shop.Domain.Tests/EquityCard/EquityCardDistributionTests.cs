@@ -48,7 +48,7 @@ public class EquityCardDistributionGroupsManagerTests : ShopTestBase
 public class EquityCardDistributionGroupsUserManagerTests : ShopTestBase
 {
     [Fact]
-    public async Task Adds_users_to_a_group_and_moves_one_by_its_membership_id()
+    public async Task Adds_users_to_a_group_and_moves_one_from_its_group()
     {
         var m = Get<EquityCardDistributionGroupsUserManager>();
         var (g, g2, u) = (Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid());
@@ -58,14 +58,14 @@ public class EquityCardDistributionGroupsUserManagerTests : ShopTestBase
         {
             await Get<IEquityCardDistributionUserGroupsRepository>().InsertAsync(x);
         }
-        var moved = await m.UpdateGroupIdAsync(list[0].Id, u, g2);
+        var moved = await m.UpdateGroupIdAsync(g, u, g2);
 
         Assert.Equal(2, list.Count);
         Assert.Equal(u, list[0].UserId);
         Assert.Equal(g, list[1].GroupId);
         Assert.Same(list[0], moved);
         Assert.Equal(g2, moved.GroupId);
-        await Assert.ThrowsAsync<DataNotExistsErrorException>(() => m.UpdateGroupIdAsync(g2, u, g));
+        await Assert.ThrowsAsync<DataNotExistsErrorException>(() => m.UpdateGroupIdAsync(g, u, g2));
     }
 }
 

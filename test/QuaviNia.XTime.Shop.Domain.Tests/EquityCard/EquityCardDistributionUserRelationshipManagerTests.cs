@@ -45,7 +45,7 @@ public class EquityCardDistributionUserRelationshipManagerTests : ShopTestBase
     }
 
     [Fact]
-    public async Task Binds_nothing_for_own_code_a_loop_or_a_user_who_already_invited()
+    public async Task Binds_nothing_for_own_code_a_loop_or_a_user_already_bound_but_binds_one_who_invited()
     {
         var (g, a, b, u, w) = (await User("G"), await User("A"), await User("B"), await User("U"), await User("W"));
         await Bind(a.Id, g.Code);
@@ -55,7 +55,8 @@ public class EquityCardDistributionUserRelationshipManagerTests : ShopTestBase
         Assert.Empty(await Bind(a.Id, a.Code));
         Assert.Empty(await Bind(g.Id, a.Code));
         Assert.Empty(await Bind(g.Id, b.Code));
-        Assert.Empty(await Bind(u.Id, a.Code));
+        Assert.Empty(await Bind(b.Id, w.Code));
+        Assert.Equal(new[] { a.Id, g.Id }, (await Bind(u.Id, a.Code)).Select(x => x.InviterId));
     }
 
     [Fact]

@@ -38,7 +38,7 @@ public class EquityCardsManagerTests : CardTestBase
     }
 
     [Fact]
-    public async Task Refuses_unknown_site_duplicate_code_and_undefined_background()
+    public async Task Refuses_unknown_site_duplicate_code_and_undefined_background_but_keeps_its_own_code()
     {
         var m = Get<EquityCardsManager>();
         var card = await StoreCard("C1");
@@ -50,7 +50,7 @@ public class EquityCardsManagerTests : CardTestBase
         Assert.Equal("site-2", (await NewCard("C1", "site-2")).SiteCode);
         await Assert.ThrowsAsync<ArgumentException>(() => NewCard("C3", bg: (BackGroundType)99));
         await Assert.ThrowsAsync<BusinessException>(() => m.SetCode(card, "C2"));
-        await Assert.ThrowsAsync<BusinessException>(() => m.SetCode(card, "C1"));
+        await m.SetCode(card, "C1");
         Assert.Equal("C1", card.Code);
     }
 }

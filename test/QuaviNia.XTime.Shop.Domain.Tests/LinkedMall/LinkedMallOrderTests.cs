@@ -72,7 +72,7 @@ public class LinkedMallSubOrderManagerTests : LinkedMallTestBase
     }
 
     [Fact]
-    public async Task Order_status_codes_map_to_the_sub_order_statuses()
+    public async Task Order_status_codes_map_to_the_sub_order_statuses_and_an_unknown_one_keeps_the_status()
     {
         var o = await SubOrder();
         var got = new List<LinkedMallOrderStatus>();
@@ -84,14 +84,14 @@ public class LinkedMallSubOrderManagerTests : LinkedMallTestBase
 
         Assert.Equal(new[]
         {
-            LinkedMallOrderStatus.WaitBuyerPay, LinkedMallOrderStatus.WaitSellerSend, LinkedMallOrderStatus.TradeClosed,
-            LinkedMallOrderStatus.WaitBuyerConfirm, LinkedMallOrderStatus.TradeClosed, LinkedMallOrderStatus.TradeFinished,
-            LinkedMallOrderStatus.TradeClosed, LinkedMallOrderStatus.TradeClosed, LinkedMallOrderStatus.TradeClosed,
+            LinkedMallOrderStatus.WaitBuyerPay, LinkedMallOrderStatus.WaitSellerSend, LinkedMallOrderStatus.WaitSellerSend,
+            LinkedMallOrderStatus.WaitBuyerConfirm, LinkedMallOrderStatus.WaitBuyerConfirm, LinkedMallOrderStatus.TradeFinished,
+            LinkedMallOrderStatus.TradeFinished, LinkedMallOrderStatus.TradeClosed, LinkedMallOrderStatus.TradeClosed,
         }, got);
     }
 
     [Fact]
-    public async Task Logistics_codes_map_to_the_sub_order_logistics_statuses()
+    public async Task Logistics_codes_map_to_the_sub_order_logistics_statuses_and_an_unknown_one_keeps_the_status()
     {
         var o = await SubOrder();
         var got = new List<LogisticsStatus>();
@@ -105,7 +105,7 @@ public class LinkedMallSubOrderManagerTests : LinkedMallTestBase
         {
             LogisticsStatus.LogisticsSend, LogisticsStatus.WaitLogisticsSend, LogisticsStatus.LogisticsSignFor,
             LogisticsStatus.LogisticsTrusteeship, LogisticsStatus.LogisticsBackSend, LogisticsStatus.LogisticsBackSignFor,
-            LogisticsStatus.LogisticsCancel, LogisticsStatus.LogisticsCancel, LogisticsStatus.LogisticsCancel,
+            LogisticsStatus.LogisticsBackSignFor, LogisticsStatus.LogisticsCancel, LogisticsStatus.LogisticsCancel,
         }, got);
     }
 }
@@ -123,7 +123,7 @@ public class LinkedMallProcureGoodsManagerTests : LinkedMallTestBase
     }
 
     [Fact]
-    public async Task Trade_status_codes_map_to_the_trade_statuses()
+    public async Task Trade_status_codes_map_to_the_trade_statuses_and_an_unknown_one_keeps_the_status()
     {
         var p = await Procure();
         var got = new List<DistributionTradeStatus>();
@@ -139,7 +139,7 @@ public class LinkedMallProcureGoodsManagerTests : LinkedMallTestBase
             DistributionTradeStatus.WaitSellerTrusteeship, DistributionTradeStatus.GroupTrusteeshipSuccess,
             DistributionTradeStatus.WaitBuyerConfirmGoods, DistributionTradeStatus.WaitSellerConfirmGoods,
             DistributionTradeStatus.WaitSellerSendQuery, DistributionTradeStatus.TradeFinished, DistributionTradeStatus.TradeClosed,
-            DistributionTradeStatus.UserDeleted, DistributionTradeStatus.TradeFinished,
+            DistributionTradeStatus.UserDeleted, DistributionTradeStatus.UserDeleted,
         }, got);
     }
 }

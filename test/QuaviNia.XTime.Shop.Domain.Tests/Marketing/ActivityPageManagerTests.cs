@@ -28,7 +28,7 @@ public class ActivityPageManagerTests : ShopTestBase
         var copy = await m.CopyAsync(page);
         Assert.NotEqual(page.Id, copy.Id);
         Assert.StartsWith("Summer_", copy.Name);
-        Assert.Matches(@"^p1_\d{6}$", copy.Code);
+        Assert.Matches(@"^p1_\d{14}$", copy.Code);
         Assert.Equal((page.SiteCode, page.ChannelCode, page.Config), (copy.SiteCode, copy.ChannelCode, copy.Config));
     }
 
@@ -48,6 +48,8 @@ public class ActivityPageManagerTests : ShopTestBase
 
         await Assert.ThrowsAsync<Exception>(() => Create("p1"));
         await Assert.ThrowsAsync<Exception>(() => Create(" p1 "));
+        await repo.InsertAsync(await Create(" p3 "));
+        await Assert.ThrowsAsync<Exception>(() => Create("p3"));
         await Assert.ThrowsAsync<Exception>(() => Get<ActivityPageManager>().UpdateAsync(first, "n", "t", "s", "p2", "{}", Status.Enable, ActivityPageType.Normal, 0));
         Assert.Equal("p1", first.Code);
 

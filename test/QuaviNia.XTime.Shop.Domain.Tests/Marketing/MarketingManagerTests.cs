@@ -43,14 +43,14 @@ public class MarketingManagerTests : ShopTestBase
     }
 
     [Fact]
-    public async Task Config_is_created_and_updated_keeping_its_name()
+    public async Task Config_is_created_and_updated()
     {
         var c = await Get<IMarketingConfigRepository>().InsertAsync(await Config(ShopMarketingType.GroupBuy));
         Assert.Equal((Site.Id, Channel.Id, ShopMarketingType.GroupBuy), (c.SiteId, c.ChannelId, c.Type));
 
         var u = await Get<MarketingConfigManager>().UpdateAsync(c.Id, "Other", "s2", "u.png", "c2", ShopMarketingType.GroupBuy, "{\"n\":2}");
         Assert.Same(c, u);
-        Assert.Equal(("Group", "s2", "c2", "{\"n\":2}"), (c.Name, c.Synopsis, c.Code, c.Model));
+        Assert.Equal(("Other", "s2", "c2", "{\"n\":2}"), (c.Name, c.Synopsis, c.Code, c.Model));
     }
 
     [Fact]

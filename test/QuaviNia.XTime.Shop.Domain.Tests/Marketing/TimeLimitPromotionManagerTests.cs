@@ -44,12 +44,13 @@ public class TimeLimitPromotionManagerTests : ShopTestBase
     }
 
     [Fact]
-    public async Task Creates_promotion_goods_updates_and_adjusts_stock()
+    public async Task Creates_promotion_goods_once_per_sku_updates_and_adjusts_stock()
     {
         var m = Get<TimeLimitPromotionGoodsManager>();
         Guid tlp = Guid.NewGuid(), goodsId = Guid.NewGuid(), skuId = Guid.NewGuid();
         var g = await Get<ITimeLimitPromotionGoodsRepository>().InsertAsync(await Goods(tlp, goodsId, skuId));
         Assert.Equal((tlp, 3, Channel.Id, SiteCode, true), (g.TLPId, g.Sort, g.ChannelId, g.SiteCode, g.IsDefault));
+        await Assert.ThrowsAsync<DataAlreadyExistsErrorException>(() => Goods(Guid.NewGuid(), goodsId, skuId));
 
         var u = await m.UpdateAsync(g.Id, tlp, null, goodsId, skuId, 7, 1, 6.9m, 4, "h2", 1, false);
         Assert.Same(g, u);

@@ -44,12 +44,13 @@ public class OrderRecordManagersTests : ShopTestBase
     }
 
     [Fact]
-    public async Task OrderPayment_stores_a_missing_payer_total_as_zero()
+    public async Task OrderPayment_stores_the_payer_total_exactly_and_a_missing_one_as_zero()
     {
         var p = await Get<OrderPaymentManager>().CreateAsync(_id, "TX", null, PaymentStatus.NotPaid, DateTime.Now);
         await Get<IOrderPaymentsRepository>().InsertAsync(p);
 
-        Assert.Equal((_id, "TX", 0f), (p.OrderId, p.TradeNo, p.Amount));
+        Assert.Equal((_id, "TX", 0m), (p.OrderId, p.TradeNo, p.Amount));
+        Assert.Equal(16777217m, (await Get<OrderPaymentManager>().CreateAsync(_id, "TX", 16777217, PaymentStatus.Paid, DateTime.Now)).Amount);
     }
 
     [Fact]
