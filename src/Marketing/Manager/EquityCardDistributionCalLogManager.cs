@@ -91,7 +91,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
             var site = (await _sitesRepository.GetListAsync(x => x.Code == siteCode.Trim()).ConfigureAwait(false)).FirstOrDefault();
             if (site == null)
             {
-                throw new BusinessException("{0}不存在。", nameof(siteCode));
+                throw new BusinessException(message: $"{nameof(siteCode)}不存在。");
             }
             calLog.SiteCode = site.Code;
             calLog.SiteId = site.Id;

@@ -54,7 +54,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
             var site = (await _sitesRepository.GetListAsync(x => x.Code == siteCode.Trim()).ConfigureAwait(false)).FirstOrDefault();
             if (site == null)
             {
-                throw new BusinessException("{0}不存在。", nameof(siteCode));
+                throw new BusinessException(message: $"{nameof(siteCode)}不存在。");
             }
             info.SiteCode = site.Code;
             info.SiteId = site.Id;

@@ -55,7 +55,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
             var site = (await _sitesRepository.GetQueryableAsync()).Where(x => x.Code == siteCode.Trim()).FirstOrDefault();
             if (site == null)
             {
-                throw new BusinessException("{0}不存在。", "siteCode");
+                throw new BusinessException(message: "siteCode不存在。");
             }
             // Code and Id are set together from the same site row so they can never disagree.
             info.SiteCode = site.Code;

@@ -77,9 +77,7 @@ namespace QuaviNia.XTime.Shop.Marketing.Manager
             var site = (await _sitesRepository.GetListAsync(x => x.Code == siteCode.Trim())).FirstOrDefault();
             if (site == null)
             {
-                // The message template gets "siteCode" as its argument, giving a message that says
-                // siteCode does not exist.
-                throw new BusinessException("{0}不存在。", "siteCode");
+                throw new BusinessException(message: "siteCode不存在。");
             }
             info.SiteCode = site.Code;
             info.SiteId = site.Id;

@@ -42,9 +42,7 @@ namespace QuaviNia.XTime.Shop.Order.Manager
             var user = await _usersRepository.FindAsync(x => x.Id == userId).ConfigureAwait(false);
             if (user == null)
             {
-                // The format text and the argument are passed separately, so the "{0}" placeholder
-                // is filled in by whatever localises the BusinessException.
-                throw new BusinessException("{0}不存在。", "userId");
+                throw new BusinessException(message: "userId不存在。");
             }
             record.UserId = userId;
         }

@@ -67,9 +67,7 @@ public class UserCapitalAccountsManager : CustomDomainService
         var site = await _sitesRepository.FindAsync(x => x.Code == siteCode).ConfigureAwait(false);
         if (site == null)
         {
-            // BusinessException carries the parameter name as the format argument, so the message
-            // names siteCode rather than its value.
-            throw new BusinessException("{0}不存在。", nameof(siteCode));
+            throw new BusinessException(message: $"{nameof(siteCode)}不存在。");
         }
 
         userCapitalAccounts.SiteId = site.Id;
@@ -88,7 +86,7 @@ public class UserCapitalAccountsManager : CustomDomainService
         // synchronously.
         if (!System.Enum.IsDefined(typeof(CapitalType), type))
         {
-            throw new BusinessException("{0}类型不正确。", nameof(type));
+            throw new BusinessException(message: $"{nameof(type)}类型不正确。");
         }
 
         userCapitalAccounts.Type = type;
@@ -105,7 +103,7 @@ public class UserCapitalAccountsManager : CustomDomainService
         // Same guard for the change type; an invalid value throws before ChanngeType is assigned.
         if (!System.Enum.IsDefined(typeof(CapitalChanngeType), type))
         {
-            throw new BusinessException("{0}类型不正确。", nameof(type));
+            throw new BusinessException(message: $"{nameof(type)}类型不正确。");
         }
 
         userCapitalAccounts.ChanngeType = type;

@@ -50,12 +50,12 @@ public class UserProfileManagersTests : ShopTestBase
     public async Task Capital_account_refuses_unknown_site_first_then_undefined_types()
     {
         var site = await Assert.ThrowsAsync<BusinessException>(() => Capital("nope", (CapitalType)99, CapitalChanngeType.Commission));
-        Assert.Equal("{0}不存在。", site.Code);
+        Assert.Equal("siteCode不存在。", site.Message);
 
         var type = await Assert.ThrowsAsync<BusinessException>(() => Capital(SiteCode, (CapitalType)99, CapitalChanngeType.Commission));
         var change = await Assert.ThrowsAsync<BusinessException>(() => Capital(SiteCode, CapitalType.Income, (CapitalChanngeType)99));
-        Assert.Equal("{0}类型不正确。", type.Code);
-        Assert.Equal("{0}类型不正确。", change.Code);
+        Assert.Equal("type类型不正确。", type.Message);
+        Assert.Equal("type类型不正确。", change.Message);
     }
 
     [Fact]
